@@ -1,0 +1,13 @@
+namespace ComponentEngine
+{
+    /// <summary>
+    /// Holds no state, and the constructor does nothing.
+    /// </summary>
+    public class BuffManager
+    {
+        public BuffManager()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace ComponentEngine
+{
+	/// <summary>
+	/// bullet fly
+	/// </summary>
+	public delegate void EmitBulletDelegate(BulletHelper bullet_helper);
+	
+	/// <summary>
+	/// bullet hit
+	/// </summary>
+	public delegate void BulletHitDelegate(BulletHelper bullet_helper, DomeUnitCore actor);
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ComponentEngine
+{
+	/// <summary>
+	/// be hit action
+	/// </summary>
+	public delegate void PlayHitDelegate (HitHelper hit_helper);
+}
