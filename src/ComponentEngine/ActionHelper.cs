@@ -12,3 +12,11 @@ namespace ComponentEngine
 	/// </summary>
 	public delegate void PlayActionEndDelegate (ActionHelper action_helper, ActionHelper next_action);
 }
+
+namespace ComponentEngine
+{
+	public class ActionHelper
+	{
+		public int action_index;
+	}
+}

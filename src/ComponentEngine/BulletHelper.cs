@@ -12,3 +12,10 @@ namespace ComponentEngine
 	/// </summary>
 	public delegate void BulletHitDelegate(BulletHelper bullet_helper, DomeUnitCore actor);
 }
+
+namespace ComponentEngine
+{
+	public class BulletHelper
+	{
+	}
+}

@@ -7,3 +7,10 @@ namespace ComponentEngine
 	/// </summary>
 	public delegate void PlayHitDelegate (HitHelper hit_helper);
 }
+
+namespace ComponentEngine
+{
+	public class HitHelper
+	{
+	}
+}

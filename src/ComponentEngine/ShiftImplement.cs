@@ -4,6 +4,38 @@ using UnityEngine;
 namespace ComponentEngine
 {
     /// <summary>
+    /// A shift moving one unit over frames; the end callback fires when it finishes.
+    /// </summary>
+    public abstract class ShiftImplement
+    {
+        public BaseShift shift_data;
+        public DomeUnitCore unit;
+        public ShiftEndDelegate end_delegate;
+
+        public abstract Vector3 target { get; }
+        public abstract bool isDone { get; }
+        public abstract void start();
+        public abstract void stop();
+        public abstract bool doUpdate(float delta);
+
+        protected void onFinish()
+        {
+            ShiftEndDelegate callback = end_delegate;
+            end_delegate = null;
+            if (callback != null)
+                callback(unit);
+        }
+
+        /// <summary>
+        /// The goal kept at the start's height.
+        /// </summary>
+        protected Vector3 calcTargetPosition(Vector3 from, Vector3 to)
+        {
+            return new Vector3(to.x, from.y, to.z);
+        }
+    }
+
+    /// <summary>
     /// 记录位置
     /// </summary>
     public class RecordPositionShiftImplement : ShiftImplement

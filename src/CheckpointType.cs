@@ -1,0 +1,4 @@
+public enum CheckpointType
+{
+	EBoss = 1,
+}

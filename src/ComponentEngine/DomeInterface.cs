@@ -1,0 +1,9 @@
+namespace ComponentEngine
+{
+	/// <summary>
+	/// Marker for the scene and unit event hooks.
+	/// </summary>
+	public interface DomeInterface
+	{
+	}
+}

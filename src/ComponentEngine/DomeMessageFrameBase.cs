@@ -1,0 +1,6 @@
+namespace ComponentEngine
+{
+	public class DomeMessageFrameBase
+	{
+	}
+}

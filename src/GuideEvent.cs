@@ -1,0 +1,6 @@
+public enum GuideEvent
+{
+	ENone = 0,
+	EFinish = 1,
+	EExit = 2,
+}

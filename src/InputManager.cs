@@ -1,0 +1,10 @@
+public class InputManager
+{
+	/// <summary>
+	/// Whether input is on.
+	/// </summary>
+	public bool GetState()
+	{
+		return true;
+	}
+}

@@ -1,0 +1,5 @@
+public class Player
+{
+	public int EuqipTotalScore;
+	public int iLevel = 1;
+}

@@ -1,0 +1,4 @@
+public static class PlayerManager
+{
+	public static Player player = new Player();
+}

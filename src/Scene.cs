@@ -1,0 +1,6 @@
+public class Scene
+{
+	public int iSceneId;
+	public string strName;
+	public int iNeedFight;
+}
