@@ -1,16 +1,9 @@
-using UnityEngine;
-
 namespace ComponentEngine
 {
-	public class AttackData
+	/// <summary>
+	/// A queued attack: the same fields as its frame sync.
+	/// </summary>
+	public class AttackData : FrameAttackSync
 	{
-		public int iAttackNumber;
-		public int iSkillId;
-		public byte iSkillType;
-		public Vector3 goalPos;
-		public int iActionBaseId;
-		public Skill skillData;
-		public bool hadTargetPos;
-		public float fSpeed;
 	}
 }

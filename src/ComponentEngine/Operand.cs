@@ -192,13 +192,13 @@ namespace ComponentEngine
 				case "jichu_gongji_xixue":
 					return unit.CombatPart.fBaseAttackRecHp;
 				case "jichu_gongji_juneng":
-					return unit.CombatPart.fAttackRecEnergy;
+					return unit.CombatPart.fBaseAttackRecEnergy;
 				case "jichu_baoji_shanghai":
 					return unit.CombatPart.fBaseCritHurtRate;
 				case "jichu_shanghai_jiacheng":
-					return unit.CombatPart.fHarmAddRate;
+					return unit.CombatPart.fBaseHarmAddRate;
 				case "jichu_shanghai_jianmian":
-					return unit.CombatPart.fHarmRedRate;
+					return unit.CombatPart.fBaseHarmRedRate;
 				case "jichu_jineng_lengque":
 					return unit.CombatPart.fBaseReduceSkillCold;
 				case "jichu_gongji_pinlv":
