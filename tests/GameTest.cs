@@ -18,7 +18,8 @@ public class GameTest : IDisposable
 		Directory.CreateDirectory(Path.Combine(folder, "ui"));
 		foreach (string layout in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "ui")))
 			File.Copy(layout, Path.Combine(folder, "ui", Path.GetFileName(layout)));
-		Time.time = 100;
+		// The clock only moves on, so what an earlier test left open has run out.
+		Time.time += 10;
 		Time.deltaTime = 0.1f;
 		DeviceInterface.isPaidForTest = false;
 		Restart();
