@@ -247,12 +247,14 @@ public class GiftGUI : IGUI, IPropModify {
 			if (isTryUse) {
 				if (MyGUI.Button(guiRes.rects[8], S._("免费试用"), CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click3);
+					return;
 				}
 			}
 			else if (currStoreData.ConsumeType == StoreCurrencyType.Rmb)
 			{
 				if (GUI.Button(guiRes.rects[8], string.Empty, CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
+					return;
 				}
 				MyGUI.Label(guiRes.rects[10], currStoreData.strFinalPrice, CommonText.str30middleStyles[0],1.0f);
 				GUI.DrawTexture(guiRes.rects[9], guiRes.images[9]);
@@ -261,6 +263,7 @@ public class GiftGUI : IGUI, IPropModify {
 			{
 				if (MyGUI.Button(guiRes.rects[8], S._("领    取"), CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
+					return;
 				}
 			}
 			else

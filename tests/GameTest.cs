@@ -22,6 +22,7 @@ public class GameTest : IDisposable
 		Time.time += 10;
 		Time.deltaTime = 0.1f;
 		DeviceInterface.isPaidForTest = false;
+		PlayerManager.player = new Player();
 		Restart();
 	}
 
