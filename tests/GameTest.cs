@@ -21,8 +21,12 @@ public class GameTest : IDisposable
 		// The clock only moves on, so what an earlier test left open has run out.
 		Time.time += 10;
 		Time.deltaTime = 0.1f;
+		// Loaded guides and popups outlive a game whose folder lacks their tables.
+		new TableFile(0).Save("ti_yindao.dat");
+		new TableFile(0).Save("ti_libao_tankuang.dat");
 		DeviceInterface.isPaidForTest = false;
 		PlayerManager.player = new Player();
+		GetPropsTipsGUI.Instance.Close();
 		Restart();
 	}
 

@@ -59,9 +59,8 @@ public class LoadingScreenTests : GameTest
 	[Fact]
 	public void ToastRunsEachPropThroughToItsClose()
 	{
-		new TableFile(2).Int(2).Str("Coin", "icon_coin").Byte(1).Str("").Int(4).Str("Gem", "icon_gem").Byte(4).Str("").Save("ti_daoju.dat");
+		new TableFile(2).Int(2).Str("Coin", "toast_coin").Byte(1).Str("").Int(4).Str("Gem", "toast_gem").Byte(4).Str("").Save("ti_daoju.dat");
 		Frames(8);
-		GetPropsTipsGUI.Instance.Close();
 		GetPropsTipsGUI.Instance.SetShowProps(Utils.Str2Props("2,5|4,1"));
 
 		List<string> shown = new List<string>();
@@ -78,14 +77,14 @@ public class LoadingScreenTests : GameTest
 			if (label.text.Contains("Coin"))
 			{
 				coinX.Add(label.rect.x - 96);
-				Assert.Equal(1, Resource.iconUsers["icon_coin"]);
+				Assert.Equal(1, Resource.iconUsers["toast_coin"]);
 				Assert.Contains(CommonText.strTextColors[1], label.text);
 			}
 			else
 			{
-				Assert.False(Resource.iconUsers.ContainsKey("icon_coin"));
+				Assert.False(Resource.iconUsers.ContainsKey("toast_coin"));
 				Assert.Contains(CommonText.strTextColors[4], label.text);
-				Assert.Equal("Icon/icon_gem", GUI.draws.FindLast(draw => draw.kind == "texture").text);
+				Assert.Equal("Icon/toast_gem", GUI.draws.FindLast(draw => draw.kind == "texture").text);
 			}
 		}
 		Assert.Equal(new[] { "Coin x5", "Gem x1" }, shown);
