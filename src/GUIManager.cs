@@ -66,8 +66,7 @@ public class GUIManager
 	{
 		foreach (IGUI gui in openGUIs.ToArray())
 		{
-			if (openGUIs.Contains(gui))
-				gui.Draw();
+			gui.Draw();
 		}
 	}
 

@@ -4,6 +4,20 @@ using Xunit;
 
 public class SkillDataTests
 {
+	// A line bullet of speed 10 for 0.5 s, hitting a sphere of radius 1.
+	static BulletSuit LineSuit(int emiters)
+	{
+		BulletSuit suit = new BulletSuit();
+		for (int i = 0; i < emiters; i++)
+			suit.emiters.Add(CircularEmiter());
+		suit.bullet.path.type = PathType.Line;
+		suit.bullet.path.speed = 10;
+		suit.bullet.valid_time = 0.5f;
+		suit.bullet.collision.collide_shape = CollisionShape.Sphere;
+		suit.bullet.collision.end_radius = 1;
+		return suit;
+	}
+
 	static Emiter CircularEmiter()
 	{
 		Emiter emiter = new Emiter();
@@ -20,13 +34,7 @@ public class SkillDataTests
 	public void CheckSkillPrunesGivesIdsAndSetsRange()
 	{
 		Action first = new Action();
-		BulletSuit kept = new BulletSuit();
-		kept.emiters.Add(CircularEmiter());
-		kept.bullet.path.type = PathType.Line;
-		kept.bullet.path.speed = 10;
-		kept.bullet.valid_time = 0.5f;
-		kept.bullet.collision.collide_shape = CollisionShape.Sphere;
-		kept.bullet.collision.end_radius = 1;
+		BulletSuit kept = LineSuit(1);
 		kept.bullet.hit.elems.Add(new HurtElem());
 		kept.bullet.parried.elems.Add(new CureElem());
 		kept.bullet.extra_bullet_suit = new BulletSuit();
@@ -35,14 +43,7 @@ public class SkillDataTests
 		first.vfx.Add(new VisualEffect { asset = "fx" });
 		first.vfx.Add(new VisualEffect());
 		Action second = new Action();
-		BulletSuit two = new BulletSuit();
-		two.emiters.Add(CircularEmiter());
-		two.emiters.Add(CircularEmiter());
-		two.bullet.path.type = PathType.Line;
-		two.bullet.path.speed = 10;
-		two.bullet.valid_time = 0.5f;
-		two.bullet.collision.collide_shape = CollisionShape.Sphere;
-		two.bullet.collision.end_radius = 1;
+		BulletSuit two = LineSuit(2);
 		second.bullet_suits.Add(two);
 		Skill skill = new Skill();
 		skill.actions.Add(first);

@@ -10,7 +10,6 @@ namespace ComponentEngine
 		private DomeUnitCore unit;
 		public Vector3 goalPos;
 		public float fSpeed;
-		public bool isMoving;
 
 		public PositionComponent(DomeUnitCore unit)
 		{
@@ -33,14 +32,12 @@ namespace ComponentEngine
 		{
 			goalPos = action.goalPos;
 			fSpeed = action.fSpeed;
-			isMoving = true;
 		}
 
 		public void HandleMove(TravelAction action)
 		{
 			goalPos = action.goalPos;
 			fSpeed = action.fSpeed;
-			isMoving = true;
 			if (action.needToFace)
 				Forward = action.faceDir;
 		}
@@ -63,7 +60,6 @@ namespace ComponentEngine
 
 		public bool FinishMoveToGoal(bool force)
 		{
-			isMoving = false;
 			if (force)
 				CurrPosition = goalPos;
 			return CurrPosition == goalPos;
@@ -71,7 +67,6 @@ namespace ComponentEngine
 
 		public void InterruptTravelMove()
 		{
-			isMoving = false;
 			goalPos = CurrPosition;
 		}
 	}

@@ -11,7 +11,6 @@ namespace ComponentEngine
         private DomeUnitCore attacker;
         private Vector3 offset;
         private bool has_target;
-        private float start_time;
 
         public ShoveShiftImplement(ShoveShift shift_data, DomeUnitCore unit, DomeUnitCore attacker)
             : base(shift_data, unit, unit.Transform.position, 0)
@@ -33,12 +32,6 @@ namespace ComponentEngine
             get { return has_target ? target_pos : calcTargetPosition(unit.Transform.position, attacker.Transform.position + offset); }
         }
 
-        public override void start()
-        {
-            base.start();
-            start_time = Time.time;
-        }
-
         public override bool doUpdate(float delta)
         {
             if (has_target || !running)
@@ -47,7 +40,7 @@ namespace ComponentEngine
             if (unit.BaseGameObject && unit.BaseGameObject.activeSelf)
                 unit.Controller.Move(target - unit.Transform.position);
 
-            if (Time.time - start_time >= shift_data.time)
+            if (curve.IsDone)
             {
                 onFinish();
                 stop();

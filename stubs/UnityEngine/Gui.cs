@@ -66,7 +66,7 @@ namespace UnityEngine
 			return screen;
 		}
 
-		public static void DrawTexture(Rect position, Texture image)
+		public static void DrawTexture(Rect position, Texture2D image)
 		{
 			Record("texture", position, image ? image.name : string.Empty);
 		}

@@ -65,11 +65,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 	}
 
@@ -124,11 +120,7 @@ namespace UnityEngine
 	}
 
 	// Art and sound are blank placeholders that carry only the name they were loaded by.
-	public class Texture : Object
-	{
-	}
-
-	public class Texture2D : Texture
+	public class Texture2D : Object
 	{
 	}
 
