@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The open windows, topmost last. Only the top window has focus.
@@ -36,7 +37,7 @@ public class GUIManager
 
 	public void CloseGUI(int id)
 	{
-		IGUI gui = openGUIs.Find(open => open.GetGUIData().id == id);
+		IGUI gui = openGUIs.FindLast(open => open.GetGUIData().id == id);
 		if (gui == null)
 			return;
 		openGUIs.Remove(gui);
@@ -66,8 +67,10 @@ public class GUIManager
 	{
 		foreach (IGUI gui in openGUIs.ToArray())
 		{
+			GUI.enabled = gui.GetGUIData().isFocus;
 			gui.Draw();
 		}
+		GUI.enabled = true;
 	}
 
 	public void PropModify()

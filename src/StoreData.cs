@@ -29,10 +29,12 @@ public class StoreData
 	}
 
 	/// <summary>
-	/// Whether the pack can still be bought; -1 sets no cap.
+	/// Brings the price text up to date, then answers whether the pack can still be bought; -1
+	/// sets no cap.
 	/// </summary>
 	public bool Check()
 	{
+		Reset();
 		return iMaxBuyTime == -1 || iHadBuyTime < iMaxBuyTime;
 	}
 

@@ -11,17 +11,19 @@ public class GiftTests : GameTest
 		return new Vector2(300, 175 + 70 * index);
 	}
 
-	// 11 real money, 12 a claim, 13 a claim capped at one buy, 14 "go get it" in the offer window,
-	// 21 and 22 limited-time offers capped at one buy.
+	// 11 real money, 12 a claim, 13 a claim capped at one buy, 14 and 15 "go get it" in the offer
+	// window and in a gift window, 21 to 23 limited-time offers capped at one buy, the last at ¥68.
 	void WriteStores(string popups = null)
 	{
-		TableFile stores = new TableFile(6);
+		TableFile stores = new TableFile(8);
 		stores.Int(11).Str("Gem pack", "big_gem", "tab_gem").Byte(0).Int(6, -1).Byte(1).Str("4,1");
 		stores.Int(12).Str("Free potion", "big_potion", "tab_potion").Byte(1).Int(0, -1).Byte(1).Str("3,2");
 		stores.Int(13).Str("Once sword", "big_sword", "tab_sword").Byte(2).Int(0, 1).Byte(1).Str("5,1");
 		stores.Int(14).Str("Offer link", "big_link", "tab_link").Byte(GUIDef.GUI_LimitGiftGUI).Int(0, -1).Byte(0).Str("");
+		stores.Int(15).Str("Gift link", "big_glink", "tab_glink").Byte(GUIDef.GUI_GiftGUI).Int(0, -1).Byte(0).Str("");
 		stores.Int(21).Str("Offer A", "big_a", "tab_a").Byte(3).Int(0, 1).Byte(2).Str("2,100");
 		stores.Int(22).Str("Offer B", "big_b", "tab_b").Byte(3).Int(0, 1).Byte(2).Str("2,200");
+		stores.Int(23).Str("Offer C", "big_c", "tab_c").Byte(0).Int(68, 1).Byte(2).Str("4,1");
 		stores.Save("ti_shangcheng.dat");
 		new TableFile(2).Int(1).Str("Main").Int(100).Int(2).Str("Cave").Int(100).Save("ti_scene.dat");
 		if (popups != null)
@@ -84,13 +86,12 @@ public class GiftTests : GameTest
 	}
 
 	[Fact]
-	public void OfferWindowMovesToTheNextOfferThenCloses()
+	public void OfferWindowOnTopMovesToTheNextOfferWithItsPriceThenCloses()
 	{
 		WriteStores();
 		Control.guiManager.OpenGUI(new GiftGUI("test", 14));
 		Frames(1, buyButton);
 		Assert.IsType<LimitGiftGUI>(Control.guiManager.openGUIs[1]);
-		Control.guiManager.CloseGUI(GUIDef.GUI_GiftGUI);
 		Frames(1);
 		Assert.NotNull(GUI.draws.Find(draw => draw.text == "Icon/big_a"));
 
@@ -99,8 +100,26 @@ public class GiftTests : GameTest
 		Assert.NotNull(GUI.draws.Find(draw => draw.text == "Icon/big_b"));
 		Assert.Equal(1, StoreManager.GetStoreById(21).iHadBuyTime);
 		Frames(1, buyButton);
-		Assert.Empty(Control.guiManager.openGUIs);
+		Frames(1);
+		Assert.NotNull(GUI.draws.Find(draw => draw.text == "¥68"));
+
+		DeviceInterface.isPaidForTest = true;
+		Frames(1, buyButton);
+		Assert.IsType<GiftGUI>(Assert.Single(Control.guiManager.openGUIs));
 		Assert.Null(StoreManager.CurrTimeLimitBuyStore);
+	}
+
+	[Fact]
+	public void GoToOpensASecondGiftWindowWhoseCloseShutsItself()
+	{
+		WriteStores();
+		Control.guiManager.OpenGUI(new GiftGUI("test", 15));
+		Frames(1, buyButton);
+		Assert.Equal(2, Control.guiManager.openGUIs.Count);
+		Frames(1, closeButton);
+		Frames(1);
+		Assert.Single(Control.guiManager.openGUIs);
+		Assert.NotNull(GUI.draws.Find(draw => draw.text == "Icon/big_glink"));
 	}
 
 	[Fact]

@@ -60,6 +60,9 @@ public class SkillDataTests
 		Assert.Equal(new[] { 1, 2 }, new[] { kept.bullet.hit.elems[0].baseid, kept.bullet.parried.elems[0].baseid });
 		Assert.Equal(1.5f, skill.min_attack_dis, 3);
 		Assert.Equal(9f, skill.max_attack_dis, 3);
+		ComponentEngine.SkillData record = new ComponentEngine.SkillData { fMinAttackRange = 0.5f };
+		record.Refresh(new ComponentEngine.SkillData { fMinAttackRange = skill.min_attack_dis, fMaxAttackRange = skill.max_attack_dis });
+		Assert.Equal(new[] { skill.min_attack_dis, skill.max_attack_dis }, new[] { record.fMinAttackRange, record.fMaxAttackRange });
 
 		Skill handSet = new Skill();
 		handSet.min_attack_dis = 1;

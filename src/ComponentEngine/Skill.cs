@@ -48,6 +48,7 @@ namespace ComponentEngine
             fHarmAddRate = data.fHarmAddRate;
             iExtraBuff = data.iExtraBuff;
             fMaxAttackRange = data.fMaxAttackRange;
+            fMinAttackRange = data.fMinAttackRange;
             fCurrColdTime = data.fCurrColdTime;
             lastColdTime = data.lastColdTime;
         }

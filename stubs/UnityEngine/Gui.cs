@@ -32,6 +32,7 @@ namespace UnityEngine
 	{
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static List<GUIDraw> draws = new List<GUIDraw>();
+		public static bool enabled = true;
 		static Stack<Vector2> groups = new Stack<Vector2>();
 		static Vector2 offset;
 		static bool isClickPending;
@@ -79,7 +80,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Rect screen = Record("button", position, text);
-			if (isClickPending && screen.Contains(Event.current.mousePosition))
+			if (enabled && isClickPending && screen.Contains(Event.current.mousePosition))
 			{
 				isClickPending = false;
 				return true;
