@@ -269,12 +269,24 @@ public sealed class SlowDownElem : BaseElem
     [NameAttribute("Buff特效", 8)]
     public List<VisualEffect> _vfx = new List<VisualEffect>();
 
-    /// <summary>
-    /// No copy constructor or Clone override exists here. BaseElem.Clone therefore runs and returns
-    /// a plain BaseElem, dropping time and rate_value.
-    /// </summary>
     public SlowDownElem()
     { }
+
+    public SlowDownElem(SlowDownElem source)
+        : base(source)
+    {
+        this.time = source.time;
+        this.rate_value = source.rate_value;
+    }
+
+    /// <summary>
+    /// 拷贝
+    /// </summary>
+    /// <returns></returns>
+    public override BaseElem Clone()
+    {
+        return new SlowDownElem(this);
+    }
 
     public override ElemImplement CreateImplemention(uint begin_frameo, DomeUnitCore attacker,
         DomeUnitCore target, SkillHelper skill, Bullet bullet)
@@ -298,11 +310,24 @@ public sealed class SpeedUpElem : BaseElem
     [NameAttribute("Buff特效", 8)]
     public List<VisualEffect> _vfx = new List<VisualEffect>();
 
-    /// <summary>
-    /// As with SlowDownElem, Clone falls back to BaseElem and the copy loses its speed fields.
-    /// </summary>
     public SpeedUpElem()
     { }
+
+    public SpeedUpElem(SpeedUpElem source)
+        : base(source)
+    {
+        this.time = source.time;
+        this.rate_value = source.rate_value;
+    }
+
+    /// <summary>
+    /// 拷贝
+    /// </summary>
+    /// <returns></returns>
+    public override BaseElem Clone()
+    {
+        return new SpeedUpElem(this);
+    }
 
     public override ElemImplement CreateImplemention(uint begin_frameo, DomeUnitCore attacker,
         DomeUnitCore target, SkillHelper skill, Bullet bullet)

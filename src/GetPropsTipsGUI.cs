@@ -49,7 +49,7 @@ public class GUIDef {
 	public const int GUI_GiftGUI = 81;
 	public const int GUI_NightGiftGUI = 82;
 	public const int GUI_LimitGiftGUI = 83;
-	public const int GUI_LimitNightGiftGUI = 83;
+	public const int GUI_LimitNightGiftGUI = 84;
 	
 	public const int GUI_AthleticsGUI = 102;
 	public const int GUI_WorldBoss = 103;
@@ -214,6 +214,9 @@ public class GetPropsTipsGUI
 		gdata.isShow = false;
 		iCurShowIndex = -1;
 		listShowProps = null;
+		if (curShowProps != null) {
+			Resource.FreeIcon(curShowProps.strIcon);
+		}
 		curShowProps = null;
 	}
 	

@@ -247,6 +247,7 @@ public class GiftGUI : IGUI, IPropModify {
 			if (isTryUse) {
 				if (MyGUI.Button(guiRes.rects[8], S._("免费试用"), CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click3);
+					GUI.matrix = save;
 					return;
 				}
 			}
@@ -254,6 +255,7 @@ public class GiftGUI : IGUI, IPropModify {
 			{
 				if (GUI.Button(guiRes.rects[8], string.Empty, CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
+					GUI.matrix = save;
 					return;
 				}
 				MyGUI.Label(guiRes.rects[10], currStoreData.strFinalPrice, CommonText.str30middleStyles[0],1.0f);
@@ -263,6 +265,7 @@ public class GiftGUI : IGUI, IPropModify {
 			{
 				if (MyGUI.Button(guiRes.rects[8], S._("领    取"), CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
+					GUI.matrix = save;
 					return;
 				}
 			}
@@ -390,6 +393,7 @@ public class GiftGUI : IGUI, IPropModify {
 				}
 				
 				if (iCurrDelete != -1) {
+					timeLimitGift[iCurrDelete].FreeIcon();
 					timeLimitGift.RemoveAt(iCurrDelete);
 				}
 				

@@ -154,8 +154,9 @@ public class LimitGiftGUI : IGUI, IPropModify {
 			{
 				if (GUI.Button(guiRes.rects[8], string.Empty, CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
-					// Returning skips the rest of this frame's drawing, including the matrix
-					// restore, the flag and the close button.
+					// Returning skips the rest of this frame's drawing: the flag and the close
+					// button.
+					GUI.matrix = save;
 					return;
 				}
 				MyGUI.Label(guiRes.rects[10], currStoreData.strFinalPrice, CommonText.str30middleStyles[0],1.0f);
@@ -165,6 +166,7 @@ public class LimitGiftGUI : IGUI, IPropModify {
 			{
 				if (MyGUI.Button(guiRes.rects[8], S._("领    取"), CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
+					GUI.matrix = save;
 					return;
 				}
 			}
@@ -172,6 +174,7 @@ public class LimitGiftGUI : IGUI, IPropModify {
 			{
 				if (MyGUI.Button(guiRes.rects[8], S._("前往获取"), CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click3);
+					GUI.matrix = save;
 					return;
 				}
 			}
@@ -243,8 +246,8 @@ public class LimitGiftGUI : IGUI, IPropModify {
 		
 	/// <summary>
 	/// The old id and icon are taken before refetching, because currStoreData is replaced. No next
-	/// offer closes the window. The same offer, still on sale, keeps its loaded icon. Otherwise the
-	/// old icon is freed and the new one loaded.
+	/// offer frees the old icon and closes the window. The same offer, still on sale, keeps its
+	/// loaded icon. Otherwise the old icon is freed and the new one loaded.
 	/// </summary>
 	private void FinishBuy (StoreData store) {
 		
@@ -254,6 +257,7 @@ public class LimitGiftGUI : IGUI, IPropModify {
 		currStoreData = StoreManager.CurrTimeLimitBuyStore;
 		
 		if (currStoreData == null) {
+			Resource.FreeIcon(oldIcon);
 			Control.guiManager.CloseGUI(gdata.id);
 			return;
 		}

@@ -103,11 +103,12 @@ public class MyGuideManager
                         continue;
                     }
                     
+                    OnFinishGuide = finish; 
                     if (DoGuide(myGuid))
                     {
-                        OnFinishGuide = finish; 
                         return true;
                     }
+                    OnFinishGuide = null;
                 }
             }
         }
@@ -264,8 +265,9 @@ public class MyGuideManager
         currGuide = null;
         if (OnFinishGuide != null)
         {
-            OnFinishGuide();
+            FinishGuide finish = OnFinishGuide;
             OnFinishGuide = null;
+            finish();
         }
         Debuger.Log("============完成引导");
         Control.Pause--;

@@ -134,7 +134,7 @@ public class Skill : ScriptableObject
 							// With one shot there is no spread, so the near and far points
 							// coincide.
 							if(bullet_suit.emiters[i].emit_count>1) {
-								pos=rot*new Vector3(bullet_suit.emiters[i].width,bullet_suit.emiters[i].length)+bullet_suit.emiters[i].emiter_offset;
+								pos=rot*new Vector3(bullet_suit.emiters[i].width,0,bullet_suit.emiters[i].length)+bullet_suit.emiters[i].emiter_offset;
 							}
 							else {
 								pos=pos2;

@@ -83,4 +83,20 @@ public class GuideTests : GameTest
 		SceneManager.sceneCore = new DomeSceneCore(0, 2);
 		Assert.True(Control.myGuideManager.TriggerGuide(MyGuide.ETrigger.EEnterScene, "2"));
 	}
+
+	[Fact]
+	public void FinishCallbackFiresForAGuideThatEndsAtOnceAndMayStartTheNext()
+	{
+		new TableFile(2).Int(7).Str("", "1,5", "").Byte(0).Short(-1).Int(8).Str("1,0,0,100,100,50,50,here", "1,6", "").Byte(0).Short(-1).Save("ti_yindao.dat");
+		Restart();
+		Frames(8);
+		bool isNextFinished = false;
+		Assert.True(Control.myGuideManager.TriggerGuide(MyGuide.ETrigger.EEnterScene, "5",
+			() => Control.myGuideManager.TriggerGuide(MyGuide.ETrigger.EEnterScene, "6", () => isNextFinished = true)));
+		Assert.True(Control.myGuideManager.IsGuiding);
+		Event.current.mousePosition = new Vector2(110, 110);
+		Assert.True(Control.myGuideManager.CanTriggerUiEvent());
+		Assert.False(Control.myGuideManager.IsGuiding);
+		Assert.True(isNextFinished);
+	}
 }

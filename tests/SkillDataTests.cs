@@ -71,6 +71,18 @@ public class SkillDataTests
 		handSet.actions[0].bullet_suits[0].emiters.Add(CircularEmiter());
 		Skill.CheckSkill(handSet);
 		Assert.Equal(new[] { 1f, 2f }, new[] { handSet.min_attack_dis, handSet.max_attack_dis });
+
+		// A random square's length runs forward: offset 1 + length 4 + trail 5 + radius 1.
+		Skill square = new Skill();
+		square.actions.Add(new Action());
+		square.actions[0].bullet_suits.Add(LineSuit(1));
+		Emiter emiter = square.actions[0].bullet_suits[0].emiters[0];
+		emiter.shape = EmitShape.Square;
+		emiter.mode = EmitMode.Random;
+		emiter.width = 0;
+		emiter.length = 4;
+		Skill.CheckSkill(square);
+		Assert.Equal(11f, square.max_attack_dis, 3);
 	}
 
 	static bool Hits(Collision collision, float x, float z)
@@ -111,6 +123,8 @@ public class SkillDataTests
 		Hit hit = new Hit();
 		hit.elems.Add(new HurtElem { formula = "a.gong_ji*2" });
 		hit.elems.Add(new StunElem { time = 3 });
+		hit.elems.Add(new SlowDownElem { time = 2, rate_value = 300 });
+		hit.elems.Add(new SpeedUpElem { time = 4, rate_value = 100 });
 		hit.shifts.Add(new FixedShift { distance = new Vector3(1, 2, 3) });
 		hit.shifts.Add(new GrabShift { time = 0.5f });
 
@@ -123,6 +137,9 @@ public class SkillDataTests
 		Hit copy = new Hit(hit);
 		Assert.IsType<HurtElem>(copy.elems[0]);
 		Assert.NotSame(hit.elems[0], copy.elems[0]);
+		SlowDownElem slow = Assert.IsType<SlowDownElem>(copy.elems[2]);
+		SpeedUpElem fast = Assert.IsType<SpeedUpElem>(copy.elems[3]);
+		Assert.Equal(new[] { 2f, 300, 4f, 100 }, new[] { slow.time, slow.rate_value, fast.time, fast.rate_value });
 		Assert.Equal(new Vector3(1, 2, 3), Assert.IsType<FixedShift>(copy.shifts[0]).distance);
 		Assert.NotSame(hit.shifts[1], copy.shifts[1]);
 	}

@@ -38,14 +38,14 @@ public class YarnFabricTests
 		MoveAction move = new MoveAction(null, null);
 		yarn.AttachAction(ref squeezed, 60, new Interval<uint>(60, 90), move.metainfo, move);
 		ShockAffair shock = new ShockAffair();
-		Assert.Equal(1u, yarn.AttachAffair(ref squeezedAffairs, ref squeezed, 70, new Interval<uint>(70, 80), shock.metainfo, 0, 0, shock));
+		Assert.Equal(1u, yarn.AttachAffair(ref squeezedAffairs, ref squeezed, 70, new Interval<uint>(70, 80), shock.metainfo, 0, 3, shock));
 		yarn.AttachSqueezedActions(squeezed, 70);
 		Assert.Equal(0u, yarn.GetActionStateBits(75));
 		Assert.Equal(kShock, yarn.GetAffairStateBits(75));
 
-		// A squeeze group displaces the affair of that type.
+		// A squeeze group displaces the affair of that group.
 		StunAffair stun = new StunAffair();
-		yarn.AttachAffair(ref squeezedAffairs, ref squeezed, 72, new Interval<uint>(72, 85), stun.metainfo, 0, (int)kShock, stun);
+		yarn.AttachAffair(ref squeezedAffairs, ref squeezed, 72, new Interval<uint>(72, 85), stun.metainfo, 0, 3, stun);
 		Assert.Single(squeezedAffairs);
 		yarn.AttachSqueezedAffairs(squeezedAffairs, 72);
 		Assert.Equal(0u, yarn.GetAffairStateBits(75) & kShock);

@@ -73,7 +73,7 @@ namespace ComponentEngine
 							if(
 								((meta.squeeze_affairs & pair.Value.meta.base_type)!=0)
 								||
-								(squeeze_group > 0 && squeeze_group == (int)pair.Value.meta.base_type)
+								(squeeze_group > 0 && squeeze_group == pair.Value.squeeze_group)
 							) {
 								// Displaced entries leave the tree and go to the caller. They come
 								// back only through AttachSqueezedAffairs, which re-adds them
