@@ -20,7 +20,7 @@ namespace ComponentEngine
             metainfo.base_type = ActionEnum.kActionAgileCombat;
 
             //【逻辑依赖】
-            metainfo.respect_affairs = 90116u;
+            metainfo.respect_affairs = AffairEnum.kAffairShock | AffairEnum.kAffairStun | AffairEnum.kAffairFreeze | AffairEnum.kAffairSilence;
             // Includes its own action type as well as plain combat.
             metainfo.respect_actions = ActionEnum.kActionCombat | ActionEnum.kActionAgileCombat;
 

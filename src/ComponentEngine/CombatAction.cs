@@ -106,7 +106,7 @@ namespace ComponentEngine
         protected virtual void InitMetainfo()
         {
             metainfo.base_type = ActionEnum.kActionCombat;
-            metainfo.respect_affairs = 0x16004;     //affair响应：位移、眩晕、缴械 ( new 2012/2/25 add Fixedshift and shock )
+            metainfo.respect_affairs = AffairEnum.kAffairShock | AffairEnum.kAffairStun | AffairEnum.kAffairFreeze | AffairEnum.kAffairSilence;
             metainfo.respect_actions = (ActionEnum.kActionCombat | ActionEnum.kActionAgileCombat
                                         | ActionEnum.kActionMove);
             metainfo.squeeze_actions = ActionEnum.kActionTravel;

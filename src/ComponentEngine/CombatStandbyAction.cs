@@ -18,7 +18,7 @@ namespace ComponentEngine
         public CombatStandbyAction()
         {
             metainfo.base_type = ActionEnum.kActionCombatStandby;
-            metainfo.respect_affairs = 0xe004;     //affair响应：位移、眩晕、缴械 ( new 2012/2/25 add Fixedshift and shock )
+            metainfo.respect_affairs = AffairEnum.kAffairShock | AffairEnum.kAffairStun | AffairEnum.kAffairFreeze | AffairEnum.kAffairEnchain;
             metainfo.respect_actions = (ActionEnum.kActionCombatStandby | ActionEnum.kActionMove 
                                         | ActionEnum.kActionCombat | ActionEnum.kActionAgileCombat);
             metainfo.squeeze_actions = ActionEnum.kActionTravel;

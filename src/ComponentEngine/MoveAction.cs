@@ -15,7 +15,7 @@ namespace ComponentEngine
         public MoveAction(DomeUnitCore actor, FrameMoveSync data)
         {
             metainfo.base_type = ActionEnum.kActionMove;
-            metainfo.respect_affairs = 0xe004;     //affair响应：位移、眩晕、缴械 ( new 2012/2/25 add Fixedshift and shock )
+            metainfo.respect_affairs = AffairEnum.kAffairShock | AffairEnum.kAffairStun | AffairEnum.kAffairFreeze | AffairEnum.kAffairEnchain;
             metainfo.respect_actions = (ActionEnum.kActionMove | ActionEnum.kActionCombat);   //同movestand压制
             metainfo.squeeze_actions = ActionEnum.kActionTravel;
 

@@ -46,8 +46,8 @@ namespace ComponentEngine
         private void SetMetainfo()
         {
             metainfo.base_type = ActionEnum.kActionTravel;
-            // 90116 is 0x16004 in decimal, the same affair mask CombatAction uses.
-            metainfo.respect_affairs = 90116;     //affair响应：位移、眩晕、缴械 ( new 2012/2/25 add Fixedshift and shock )
+            // The same affair mask CombatAction uses.
+            metainfo.respect_affairs = AffairEnum.kAffairShock | AffairEnum.kAffairStun | AffairEnum.kAffairFreeze | AffairEnum.kAffairSilence;
             metainfo.respect_actions = (ActionEnum.kActionMove | ActionEnum.kActionCombat | ActionEnum.kActionCombatStandby | ActionEnum.kActionAgileCombat);   //同movestand压制
             metainfo.squeeze_actions = ActionEnum.kActionTravel;
         }
