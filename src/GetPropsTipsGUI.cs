@@ -64,31 +64,31 @@ public class GUIDef {
 	/// </summary>
 	public static string GetGuiNameById (int id) {
 		switch (id) {
-		case 0:		return S._("主界面");
-		case 50:	return S._("战斗界面");
-		case 51:	return S._("副本选择界面");
-		case 52:	return S._("副本信息界面");
-		case 53:	return S._("副本完成界面");
-		case 54:	return S._("强化总界面");
-		case 55:	return S._("技能界面");
-		case 56:	return S._("奖励界面");
-		case 57:	return S._("商城界面");
-		case 58:	return S._("复活界面");
-		case 59:	return S._("挖宝界面");
-		case 60:	return S._("角色属性界面");
-		case 61:	return S._("时装界面");
-		case 62:	return S._("武器界面");
-		case 63:	return S._("头饰界面");
-		case 71:	return S._("剧情界面");
-		case 76:	return S._("单次挖宝界面");
-		case 77:	return S._("十次挖宝界面");
-		case 78:	return S._("十连挖赠送界面");
-		case 81:	return S._("礼包界面");
-		case 102:	return S._("竞技界面");
-		case 103:	return S._("世界BOSS界面");
-		case 111:	return S._("宠物界面");
-		case 112:	return S._("宠物获得界面");
-		case 113:	return S._("宠物布阵界面");
+		case GUI_MainGUI:		return S._("主界面");
+		case GUI_FightGUI:	return S._("战斗界面");
+		case GUI_ChooseFubenGUI:	return S._("副本选择界面");
+		case GUI_FubenInfoGUI:	return S._("副本信息界面");
+		case GUI_CompleteFubenGUI:	return S._("副本完成界面");
+		case GUI_ActivityMainGUI:	return S._("强化总界面");
+		case GUI_SkillGUI:	return S._("技能界面");
+		case GUI_AwardGUI:	return S._("奖励界面");
+		case GUI_StoreGUI:	return S._("商城界面");
+		case GUI_ReliveGUI:	return S._("复活界面");
+		case GUI_DigGUI:	return S._("挖宝界面");
+		case GUI_PlayerAttrGUI:	return S._("角色属性界面");
+		case GUI_FashionClothGUI:	return S._("时装界面");
+		case GUI_FashionWeaponGUI:	return S._("武器界面");
+		case GUI_FashionHeadGUI:	return S._("头饰界面");
+		case GUI_StoryGUI:	return S._("剧情界面");
+		case GUI_OneDigAwardGUI:	return S._("单次挖宝界面");
+		case GUI_TenDigAwardGUI:	return S._("十次挖宝界面");
+		case GUI_DigPresentGUI:	return S._("十连挖赠送界面");
+		case GUI_GiftGUI:	return S._("礼包界面");
+		case GUI_AthleticsGUI:	return S._("竞技界面");
+		case GUI_WorldBoss:	return S._("世界BOSS界面");
+		case GUI_PetGUI:	return S._("宠物界面");
+		case GUI_PetViewGUI:	return S._("宠物获得界面");
+		case GUI_PetBattleGUI:	return S._("宠物布阵界面");
 		default:	return string.Empty;
 		}
 	}
@@ -99,8 +99,8 @@ public class GUIDef {
 	/// </summary>
 	public static bool IsSystemOpen (int id) {
 		switch (id) {
-		case 102:
-		case 103:
+		case GUI_AthleticsGUI:
+		case GUI_WorldBoss:
 			return false;
 		default:
 			return true;

@@ -148,9 +148,9 @@ public class LimitGiftGUI : IGUI, IPropModify {
 			Matrix4x4 save = GUI.matrix;
 			GUIUtility.ScaleAroundPivot(new Vector2(fClickBgScale,fClickBgScale), clickBgPivot);
 
-			// ConsumeType 0 shows the price; below 10 claims; anything else opens the window whose
+			// Rmb shows the price; below 10 claims; anything else opens the window whose
 			// id is ConsumeType.
-			if (currStoreData.ConsumeType == 0)
+			if (currStoreData.ConsumeType == StoreCurrencyType.Rmb)
 			{
 				if (GUI.Button(guiRes.rects[8], string.Empty, CommonStyle.bigGreenSquareBtnStyle)) {
 					GUIEvent((int)ClickEvent.ClickEvent_Click2);
