@@ -297,14 +297,14 @@ public class GetPropsTipsGUI
 		GUI.DrawTexture(guiRes.rects[3], guiRes.images[3]);
 		// iQuality indexes both the background and text colour tables, so it must be within their
 		// range.
-		GUI.DrawTexture(guiRes.rects[4], CommonTexture2.PropsColorBGSquare[(int)curShowProps.iQuality]);
+		GUI.DrawTexture(guiRes.rects[4], CommonTexture2.PropsColorBGSquare[curShowProps.iQuality]);
 		
 		if (curShowProps.icon != null) {
 			GUI.DrawTexture(guiRes.rects[4], curShowProps.icon);
 		}
 
 		MyGUI.Label(guiRes.rects[7], string.Format(S._("<color={0}>获得　</color><color={1}>{2} x{3}</color>"),
-			CommonText.strTextColors[5], CommonText.strTextColors[(int)curShowProps.iQuality], curShowProps.strName, curShowProps.iCurrStack),
+			CommonText.strTextColors[5], CommonText.strTextColors[curShowProps.iQuality], curShowProps.strName, curShowProps.iCurrStack),
 			CommonText.str22leftStyles[0], 1.0f);
 	}
 	

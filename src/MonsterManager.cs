@@ -52,7 +52,7 @@ public class MonsterManager
                     monster.strModel = Resource.GetResourceName(iModelRes);
                     monster.iLevel = io.GetShort();
                     monster.Type = (EMonsterType)io.GetByte();
-                    monster.isHaveSlowMotion = io.GetByte() == 1 ? true : false;
+                    monster.isHaveSlowMotion = io.GetByte() == 1;
                     monster.iCamp = io.GetByte();
                     monster.iMaxHp = io.GetInt();
                     monster.iMaxEnergy = io.GetInt();

@@ -77,7 +77,7 @@ namespace ComponentEngine
 
         double knuthran2_get_double()
         {
-            return ((double)(knuthran2_get() / 2147483647.0));
+            return (double)knuthran2_get() / MM;
         }
 
         void knuthran2_set(uint s)

@@ -8,7 +8,7 @@ namespace ComponentEngine
         /// <summary>
         /// Q = M / A and R = M % A: 2147483647 = 16807 * 127773 + 2836.
         /// </summary>
-        uint Q = (127773);
+        uint Q = 127773;
         uint R = 2836;
 
         uint x;
@@ -29,7 +29,7 @@ namespace ComponentEngine
 
         double minstd_get_double()
         {
-            return ((double)(minstd_get() / 2147483647.0));
+            return (double)minstd_get() / M;
         }
 
         void minstd_set(uint s)

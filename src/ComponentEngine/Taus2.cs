@@ -40,7 +40,7 @@ namespace ComponentEngine
         public double taus2_get_double()
         {
             // Divides by 2^32, so results lie in [0, 1).
-            return ((double)(taus2_get()) / 4294967296.0);
+            return taus2_get() / 4294967296.0;
         }
 
         uint LCG(uint n)

@@ -246,7 +246,7 @@ namespace ComponentEngine
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in affairs_enumerable) {
 					// The first entry whose userdata is this exact object decides the result. If
 					// that match is already inactive, the search stops and returns false.
-					if( pair.Value.userdata == (object)AffairBase ) {
+					if( pair.Value.userdata == AffairBase ) {
 						if(pair.Value.active) {
 							affairs_.Delete(pair.Key);
 							// The replacement starts at low rather than the old start, and it ends
@@ -268,7 +268,7 @@ namespace ComponentEngine
 			IEnumerable<KeyValuePair<Interval<uint>,YarnData>> enumerable = actions_.GetIntervalsOverlappingWith(query);
 			if( enumerable != null ) {
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in enumerable) {
-					if( pair.Value.userdata == (object)ActionBase ) {
+					if( pair.Value.userdata == ActionBase ) {
 						if(pair.Value.active) {
 							actions_.Delete(pair.Key);
 							actions_.Add(low,Math.Min(pair.Key.End,now),new YarnData(pair.Value.meta,pair.Value.respect_group,pair.Value.squeeze_group,ActionBase,false));
@@ -286,7 +286,7 @@ namespace ComponentEngine
 			IEnumerable<KeyValuePair<Interval<uint>,YarnData>> enumerable = affairs_.GetIntervalsOverlappingWith(query);
 			if( enumerable != null ) {
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in enumerable) {
-					if( pair.Value.userdata == (object)AffairBase ) {
+					if( pair.Value.userdata == AffairBase ) {
 						if(pair.Value.active) {
 							// Finishing only clears the active flag. The interval stays in the
 							// tree, unlike squeezing, which also shortens it.
@@ -305,7 +305,7 @@ namespace ComponentEngine
 			IEnumerable<KeyValuePair<Interval<uint>,YarnData>> enumerable = actions_.GetIntervalsOverlappingWith(query);
 			if( enumerable != null ) {
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in enumerable) {
-					if( pair.Value.userdata == (object)ActionBase ) {
+					if( pair.Value.userdata == ActionBase ) {
 						if(pair.Value.active) {
 							pair.Value.active = false;
 							return true;
