@@ -79,7 +79,7 @@ public class Control : MonoBehaviour
 		case 3: SceneManager.LoadAllSceneFromDat(); break;
 		case 4: monsterManager.LoadAllMonsterFromDat(); break;
 		case 5: myGuideManager.LoadGuideDataFromDat(sameDay); break;
-		case 6: MyGiftTipManager.LoadGuideDataFromDat(sameDay); break;
+		case 6: MyGiftTipManager.LoadGiftTipDataFromDat(sameDay); break;
 		default:
 			List<Props> award = new List<Props>();
 			ClickBoxGUI.Instance.GetClickBoxAward(ref award);

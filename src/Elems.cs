@@ -48,14 +48,14 @@ public class BaseElem
     /// Shared across every BaseElem instance and never reset, so default names keep counting up for
     /// the whole session. For example, the third created effect is named with 3.
     /// </summary>
-    private static int stuff_count = 0;
+    private static int elem_count = 0;
 
     /// <summary>
     /// Only sets a default name. baseid and the group fields keep their initializer values.
     /// </summary>
     public BaseElem()
     {
-        name = string.Format(S._("功能效果{0}"), ++stuff_count);
+        name = string.Format(S._("功能效果{0}"), ++elem_count);
     }
 
     /// <summary>

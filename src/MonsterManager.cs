@@ -509,10 +509,10 @@ public class MonsterManager
         if (monster != null)
         {
             int reward = monster.GetDropId(curr_time);
-            RewardInfo spring = RewardManager.GetRewardInfo(reward);
-			if (spring != null) 
+            RewardInfo rewardInfo = RewardManager.GetRewardInfo(reward);
+			if (rewardInfo != null) 
 			{
-				List<Props> rewardProps = spring.GetAward();
+				List<Props> rewardProps = rewardInfo.GetAward();
 				foreach (Props  prop in rewardProps) {
 					Control.sceneManager.AddDrop(prop);
 					Control.assetManager.LoadAsset(new DropAssetEvent(prop.strModel,prop,pos), Resource.EFFECT_DIR);

@@ -98,26 +98,26 @@ public class MyGiftTipManager
         if (giftTipInfo == null)
             return;
 
-        string new_guide_state = string.Empty;
+        string new_tip_state = string.Empty;
         for (int i = 0; i < giftTipInfo.Count; ++i)
         {
             if (giftTipInfo[i].iCurrTime <= 0)
                 continue;
 
-            if (new_guide_state != string.Empty)
+            if (new_tip_state != string.Empty)
             {
-                new_guide_state += "|";
+                new_tip_state += "|";
             }
-            new_guide_state += string.Format("{0},{1}", giftTipInfo[i].iTipId, giftTipInfo[i].iCurrTime);
+            new_tip_state += string.Format("{0},{1}", giftTipInfo[i].iTipId, giftTipInfo[i].iCurrTime);
         }
-        PlayerPrefs.SetString(RecordId.GIFT_TIP_STATE, new_guide_state);
+        PlayerPrefs.SetString(RecordId.GIFT_TIP_STATE, new_tip_state);
     }
 
     /// <summary>
     /// Loads popups once per process. Saved counts are restored only when sameDay is true, so
     /// counters reset on a new day.
     /// </summary>
-    public static void LoadGuideDataFromDat(bool sameDay)
+    public static void LoadGiftTipDataFromDat(bool sameDay)
     {
         if (hadLoadAllData)
             return;

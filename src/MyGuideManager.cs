@@ -77,34 +77,34 @@ public class MyGuideManager
         }
         if (guideInfo != null)
         {
-            foreach (MyGuide myGuid in guideInfo.Values)
+            foreach (MyGuide myGuide in guideInfo.Values)
             {
-                if (myGuid.Trigger == null)
+                if (myGuide.Trigger == null)
                     continue;
-                if (myGuid.Trigger.Type == trigger)
+                if (myGuide.Trigger.Type == trigger)
                 {
                     if (trigger == MyGuide.ETrigger.EEnterScene)
                     {
                         // For scene-entry triggers, "-1" matches any scene except the main scene.
-                        if (myGuid.Trigger.Fir_parm == "-1")
+                        if (myGuide.Trigger.Fir_parm == "-1")
                         {
                             if (SceneManager.sceneCore.iBaseId == ChooseFubenGUI.iMainScene)
                             {
                                 continue;
                             }
                         }
-                        else if (myGuid.Trigger.Fir_parm != parm)
+                        else if (myGuide.Trigger.Fir_parm != parm)
                         {
                             continue;
                         }
                     }
-                    else if (myGuid.Trigger.Fir_parm != parm)
+                    else if (myGuide.Trigger.Fir_parm != parm)
                     {
                         continue;
                     }
                     
                     OnFinishGuide = finish; 
-                    if (DoGuide(myGuid))
+                    if (DoGuide(myGuide))
                     {
                         return true;
                     }
@@ -227,15 +227,15 @@ public class MyGuideManager
     /// <summary>
     /// Throws if guide data has not been loaded, since guideInfo is still null.
     /// </summary>
-    public bool DoGuide(int task)
+    public bool DoGuide(int iGuideId)
     {
         if (!Config.EnableGuide)
         {
             return false;
         }
-        if (guideInfo.ContainsKey(task))
+        if (guideInfo.ContainsKey(iGuideId))
         {
-           return  DoGuide(guideInfo[task]);
+           return  DoGuide(guideInfo[iGuideId]);
         }
         return false;
         

@@ -170,7 +170,7 @@ public class Skill : ScriptableObject
 					}
 					
 					// The trail is added along +z without the emitter rotation.
-					Vector3 buttle_up = new Vector3(0, 0, GetBulletTrail(action, bullet_suit.bullet));
+					Vector3 bullet_trail = new Vector3(0, 0, GetBulletTrail(action, bullet_suit.bullet));
 					
 					Vector2 bullet_range = GetBulletRange(bullet_suit.bullet);
 					
@@ -179,7 +179,7 @@ public class Skill : ScriptableObject
 					// valid_time 0.5 gives a trail of 5, and a Sphere with end 1 gives range
 					// (0,1). So min=1.5 and max=|(0,0,8)|+1=9.
 					min_attack_dis =Mathf.Min(pos2.magnitude + bullet_range.x, min_attack_dis);
-					max_attack_dis =Mathf.Max((pos + buttle_up).magnitude + bullet_range.y, max_attack_dis);
+					max_attack_dis =Mathf.Max((pos + bullet_trail).magnitude + bullet_range.y, max_attack_dis);
 				}
 			}
 			

@@ -62,7 +62,6 @@ namespace ComponentEngine
             metainfo.squeeze_actions = ActionEnum.kActionTravel;
 
             this.actor = actor;
-            this.actor = actor;
             goalPos = data.goalPos;
             dir = data.dir;
         }

@@ -209,11 +209,11 @@ namespace ComponentEngine
 		}
 
 		//获取技能值
-		private static object GetSkillValue(string file_name, SkillHelper skill)
+		private static object GetSkillValue(string field_name, SkillHelper skill)
 		{
 			// Only "level" is known here. Anything else, or a null skill, yields "0".
 			if (skill != null) {
-				switch (file_name) {
+				switch (field_name) {
 				case "level":
 					return skill.skill_level;
 				}
@@ -222,7 +222,7 @@ namespace ComponentEngine
 		}
 
 		//获取子弹参数值
-		private static string GetBulletValue(string file_name, Bullet bullet)
+		private static string GetBulletValue(string field_name, Bullet bullet)
 		{
 			if (bullet != null) {
 

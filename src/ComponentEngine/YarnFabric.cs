@@ -30,7 +30,7 @@ namespace ComponentEngine
 		{
 			return DetachYarn(actions_,low);
 		}
-		public uint AttachAffair(ref List<KeyValuePair<Interval<uint>,YarnData>> squeezed_affairs,ref List<KeyValuePair<Interval<uint>,YarnData>> squeezed_actions,uint now,Interval<uint> spec,YarnMeta meta,int respect_group,int squeeze_group,AffairBase AffairBase)
+		public uint AttachAffair(ref List<KeyValuePair<Interval<uint>,YarnData>> squeezed_affairs,ref List<KeyValuePair<Interval<uint>,YarnData>> squeezed_actions,uint now,Interval<uint> spec,YarnMeta meta,int respect_group,int squeeze_group,AffairBase affair)
 		{
 			// A refused entry returns 0 and leaves both trees and both output lists untouched.
 			if( TestAffairRespects(spec,meta,respect_group) ) return 0;
@@ -105,14 +105,14 @@ namespace ComponentEngine
 			// A trimmed entry, or one that ends before now, is still recorded but inactive. It
 			// then counts for no state bits, respect tests or later squeezes.
 			if( !squeezed && spec.End >= now ) {
-				affairs_.Add(spec.Start,spec.End,new YarnData(meta,respect_group,squeeze_group,AffairBase));
+				affairs_.Add(spec.Start,spec.End,new YarnData(meta,respect_group,squeeze_group,affair));
 			} else {
-				affairs_.Add(spec.Start,spec.End,new YarnData(meta,respect_group,squeeze_group,AffairBase,false));
+				affairs_.Add(spec.Start,spec.End,new YarnData(meta,respect_group,squeeze_group,affair,false));
 			}
 			return (uint)status;
 		}
 
-		public uint AttachAction(ref List<KeyValuePair<Interval<uint>,YarnData>> squeezed_actions,uint now,Interval<uint> spec,YarnMeta meta,ActionBase ActionBase)
+		public uint AttachAction(ref List<KeyValuePair<Interval<uint>,YarnData>> squeezed_actions,uint now,Interval<uint> spec,YarnMeta meta,ActionBase action)
 		{
 			if(TestActionRespects(spec,meta)) return 0;
 			bool squeezed = false;
@@ -169,9 +169,9 @@ namespace ComponentEngine
 				squeezed_keys.Clear();
 			}
 			if( !squeezed && spec.End >= now ) {
-				actions_.Add(spec.Start,spec.End,new YarnData(meta,0,0,ActionBase));
+				actions_.Add(spec.Start,spec.End,new YarnData(meta,0,0,action));
 			} else {
-				actions_.Add(spec.Start,spec.End,new YarnData(meta,0,0,ActionBase,false));
+				actions_.Add(spec.Start,spec.End,new YarnData(meta,0,0,action,false));
 
 			}
 			return (uint)status;
@@ -236,7 +236,7 @@ namespace ComponentEngine
 			}
 			squeezed_actions.Clear();
 		}
-		public bool SqueezeAffair(uint low,uint now, AffairBase AffairBase)
+		public bool SqueezeAffair(uint low,uint now, AffairBase affair)
 		{
 			// The query covers every entry that reaches low or later, so an entry that started
 			// before low but is still running is found too.
@@ -246,14 +246,14 @@ namespace ComponentEngine
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in affairs_enumerable) {
 					// The first entry whose userdata is this exact object decides the result. If
 					// that match is already inactive, the search stops and returns false.
-					if( pair.Value.userdata == AffairBase ) {
+					if( pair.Value.userdata == affair ) {
 						if(pair.Value.active) {
 							affairs_.Delete(pair.Key);
 							// The replacement starts at low rather than the old start, and it ends
 							// at the earlier of its old end and now.
 							affairs_.Add(low,Math.Min(pair.Key.End,now),new YarnData(
 								pair.Value.meta,pair.Value.respect_group,pair.Value.squeeze_group,
-								AffairBase,false));
+								affair,false));
 							return true;
 						} else 
 							return false;
@@ -262,16 +262,16 @@ namespace ComponentEngine
 			}
 			return false;
 		}
-		public bool SqueezeAction(uint low,uint now, ActionBase ActionBase)
+		public bool SqueezeAction(uint low,uint now, ActionBase action)
 		{
 			Interval<uint> query = new Interval<uint>(low,uint.MaxValue);
 			IEnumerable<KeyValuePair<Interval<uint>,YarnData>> enumerable = actions_.GetIntervalsOverlappingWith(query);
 			if( enumerable != null ) {
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in enumerable) {
-					if( pair.Value.userdata == ActionBase ) {
+					if( pair.Value.userdata == action ) {
 						if(pair.Value.active) {
 							actions_.Delete(pair.Key);
-							actions_.Add(low,Math.Min(pair.Key.End,now),new YarnData(pair.Value.meta,pair.Value.respect_group,pair.Value.squeeze_group,ActionBase,false));
+							actions_.Add(low,Math.Min(pair.Key.End,now),new YarnData(pair.Value.meta,pair.Value.respect_group,pair.Value.squeeze_group,action,false));
 							return true;
 						} else 
 							return false;
@@ -280,13 +280,13 @@ namespace ComponentEngine
 			}
 			return false;
 		}
-		public bool FinishAffair(uint low, AffairBase AffairBase)
+		public bool FinishAffair(uint low, AffairBase affair)
 		{
 			Interval<uint> query = new Interval<uint>(low,uint.MaxValue);
 			IEnumerable<KeyValuePair<Interval<uint>,YarnData>> enumerable = affairs_.GetIntervalsOverlappingWith(query);
 			if( enumerable != null ) {
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in enumerable) {
-					if( pair.Value.userdata == AffairBase ) {
+					if( pair.Value.userdata == affair ) {
 						if(pair.Value.active) {
 							// Finishing only clears the active flag. The interval stays in the
 							// tree, unlike squeezing, which also shortens it.
@@ -299,13 +299,13 @@ namespace ComponentEngine
 			}
 			return false;
 		}
-		public bool FinishAction(uint low, ActionBase ActionBase)
+		public bool FinishAction(uint low, ActionBase action)
 		{
 			Interval<uint> query = new Interval<uint>(low,uint.MaxValue);
 			IEnumerable<KeyValuePair<Interval<uint>,YarnData>> enumerable = actions_.GetIntervalsOverlappingWith(query);
 			if( enumerable != null ) {
 				foreach(KeyValuePair<Interval<uint>,YarnData> pair in enumerable) {
-					if( pair.Value.userdata == ActionBase ) {
+					if( pair.Value.userdata == action ) {
 						if(pair.Value.active) {
 							pair.Value.active = false;
 							return true;
